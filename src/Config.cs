@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Reflection;
 
 class Config
@@ -17,6 +18,14 @@ class Config
         homePath = getHomePath();
         try
         {
+            properties = new Dictionary<string, string>();
+            foreach (string line in File.ReadAllLines(Path.Combine(homePath, "config.properties")))
+            {
+                int index = line.IndexOf('=');
+                if (line.TrimStart().StartsWith("#") || index < 0)
+                    continue;
+                properties[line.Substring(0, index).Trim()] = line.Substring(index + 1).Trim();
+            }
         }
         catch (Exception e)
         {
@@ -32,7 +41,7 @@ class Config
         executingAssembly = Assembly.GetExecutingAssembly();
         applicationBase = executingAssembly.CodeBase;
         index = applicationBase.LastIndexOf("/");
-        home = applicationBase.Substring(8, index - 8);
+        home = new Uri(applicationBase.Substring(0, index)).LocalPath;
         return home;
     }
 }

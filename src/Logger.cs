@@ -13,5 +13,6 @@ class Logger
 
     public static void log(string message)
     {
+        System.IO.File.AppendAllText(homePath + "log.txt", LogicThread.getTime() + " " + message + System.Environment.NewLine);
     }
 }
