@@ -203,6 +203,8 @@ class LogicThread
                                         catch (Exception exc)
                                         {
                                             Logger.error("LogicThread -"+exc.Message + " - " + exc.ToString());
+                                            // A refused upload still has its response, so its status is read below.
+                                            response = exc is WebException ? (HttpWebResponse)((WebException)exc).Response : null;
 
                                             if (exc.Message == "The remote server returned an error: (401) Unauthorized.")
                                             {

@@ -34,6 +34,7 @@ public class Main : Form
     private bool getIn;
     private Image okImage = SystemIcons.Information.ToBitmap();
     private Image errorImage = SystemIcons.Error.ToBitmap();
+    private Image blankImage = new Bitmap(1, 1);
 
     private DataGridViewCheckBoxColumn columnEnable;
     private DataGridViewTextBoxColumn columnName;
@@ -62,8 +63,8 @@ public class Main : Form
             Definitions.upload_url = uploadUrl;
 
         editForm = new editForm(this, dataGridAccounts, getIn);
-        // editForm's setters go through Invoke, so its handles must exist before they are called.
-        editForm.CreateControl();
+        // editForm's setters go through Invoke, so its handle must exist before they are called.
+        IntPtr editFormHandle = editForm.Handle;
 
         OrderedDictionary accounts = HashTableObject.getHashAccountObject();
         foreach (DictionaryEntry entry in accounts)
@@ -231,10 +232,17 @@ public class Main : Form
         editForm.show();
     }
 
-    private void dataGridAccounts_CurrentCellDirtyStateChanged(object sender, EventArgs e)
+    private void dataGridAccounts_CellContentClick(object sender, DataGridViewCellEventArgs e)
     {
-        if (dataGridAccounts.IsCurrentCellDirty && dataGridAccounts.CurrentCell.ColumnIndex == 0)
+        if (e.ColumnIndex == 0)
             dataGridAccounts.CommitEdit(DataGridViewDataErrorContexts.Commit);
+    }
+
+    private void dataGridAccounts_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
+    {
+        // Mono paints a missing image as an error cross; a blank one stands for no status.
+        if (e.ColumnIndex == 3 && e.Value == null)
+            e.Value = blankImage;
     }
 
     private void dataGridAccounts_CellValueChanged(object sender, DataGridViewCellEventArgs e)
@@ -403,7 +411,8 @@ public class Main : Form
             this.dataGridAccounts.Size = new System.Drawing.Size(460, 200);
             this.dataGridAccounts.TabIndex = 0;
             this.dataGridAccounts.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridAccounts_CellDoubleClick);
-            this.dataGridAccounts.CurrentCellDirtyStateChanged += new System.EventHandler(this.dataGridAccounts_CurrentCellDirtyStateChanged);
+            this.dataGridAccounts.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridAccounts_CellContentClick);
+            this.dataGridAccounts.CellFormatting += new System.Windows.Forms.DataGridViewCellFormattingEventHandler(this.dataGridAccounts_CellFormatting);
             // 
             // columnEnable
             // 

@@ -377,6 +377,9 @@ public class editForm : Form
                {
                     HashTableObject.removeByName(keyLogin);
                     dataGridView1.Rows[rowIndex].Cells[0].Value = false;
+                    // The store appends the renamed account, so its row moves to the end as well.
+                    dataGridView1.Rows.RemoveAt(rowIndex);
+                    rowIndex = dataGridView1.Rows.Add();
                }
 
                 // Edits keep the status message; new accounts start with an empty one.
