@@ -303,9 +303,8 @@ public class Main : Form
         {
             logicThread = (LogicThread)createLogicThread(this);
         }
-        catch (Exception ex)
+        catch (Exception)
         {
-            Logger.error("Main - " + ex.Message);
             setStatusLabel(Definitions.message_no_order_to_go);
             showDownloadLink(true);
             return;
