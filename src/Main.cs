@@ -424,6 +424,7 @@ public class Main : Form
             this.columnName.HeaderText = "Name";
             this.columnName.Name = "columnName";
             this.columnName.ReadOnly = true;
+            this.columnName.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
             this.columnName.Width = 160;
             // 
             // columnLogin
@@ -431,6 +432,7 @@ public class Main : Form
             this.columnLogin.HeaderText = "Login";
             this.columnLogin.Name = "columnLogin";
             this.columnLogin.ReadOnly = true;
+            this.columnLogin.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
             this.columnLogin.Width = 160;
             // 
             // columnStatus
