@@ -20,6 +20,14 @@ public class PublishTests : Helpers
         return find<Label>(main, "timeLeftLabel").Text != "" || button(main, "buttonLogin").Enabled;
     }
 
+    void publishOneRound()
+    {
+        addAccount("demo1", "First", "secret1", Definitions.fxcm_URL, "1001", true);
+        openMain();
+        publish("me@example.com", "pass123");
+        Assert.IsTrue(pump(roundEnded, 20000));
+    }
+
     [Test]
     public void StartPublishesEachEnabledAccountAndCountsDown()
     {
@@ -105,10 +113,7 @@ public class PublishTests : Helpers
     [Test]
     public void StopCancelsAndEnablesTheInputs()
     {
-        addAccount("demo1", "First", "secret1", Definitions.fxcm_URL, "1001", true);
-        openMain();
-        publish("me@example.com", "pass123");
-        Assert.IsTrue(pump(roundEnded, 20000));
+        publishOneRound();
         button(main, "buttonLogout").PerformClick();
 
         Assert.IsFalse(Main.active);
@@ -180,10 +185,7 @@ public class PublishTests : Helpers
     [Test]
     public void ClosingAsksAndYesEndsPublishing()
     {
-        addAccount("demo1", "First", "secret1", Definitions.fxcm_URL, "1001", true);
-        openMain();
-        publish("me@example.com", "pass123");
-        Assert.IsTrue(pump(roundEnded, 20000));
+        publishOneRound();
         answer("No");
         main.Close();
         Assert.IsTrue(main.Visible);
