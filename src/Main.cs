@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Specialized;
-using System.ComponentModel;
 using System.Drawing;
 using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
@@ -290,7 +289,7 @@ public class Main : Form
     /// Kept apart so that a missing fxcore2 assembly fails here, inside the caller's try.
     /// </summary>
     [MethodImpl(MethodImplOptions.NoInlining)]
-    private static object createLogicThread(Main main)
+    private static LogicThread createLogicThread(Main main)
     {
         return new LogicThread("publisher", main, new FXCoreWrapper(), main.dataGridAccounts);
     }
@@ -301,7 +300,7 @@ public class Main : Form
             return;
         try
         {
-            logicThread = (LogicThread)createLogicThread(this);
+            logicThread = createLogicThread(this);
         }
         catch (Exception)
         {

@@ -142,14 +142,13 @@ public class PublishTests : Helpers
         Assert.AreEqual(5, Main.mfbPublishInterval);
     }
 
-    Process runPublisher(bool withFxcore2, string arguments)
+    string copyProgram(params string[] files)
     {
         string exeDir = Path.Combine(dir, "bin");
         Directory.CreateDirectory(exeDir);
-        foreach (string file in withFxcore2 ? new string[] { "Publisher.exe", "fxcore2.dll" } : new string[] { "Publisher.exe" })
+        foreach (string file in files)
             File.Copy(Path.Combine(binDir, file), Path.Combine(exeDir, file));
-        File.WriteAllText(Path.Combine(exeDir, "config.properties"), "# test\nupload_url = " + uploadUrl + "\n");
-        return Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(exeDir, "Publisher.exe") + "\" " + arguments) { UseShellExecute = false });
+        return exeDir;
     }
 
     [Test]
@@ -162,7 +161,9 @@ public class PublishTests : Helpers
         button(main, "buttonLogout").PerformClick();
         Definitions.upload_url = "unused";
 
-        Process publisher = runPublisher(true, "/runAndExit x");
+        string exeDir = copyProgram("Publisher.exe", "fxcore2.dll");
+        File.WriteAllText(Path.Combine(exeDir, "config.properties"), "# test\nupload_url = " + uploadUrl + "\n");
+        Process publisher = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(exeDir, "Publisher.exe") + "\" /runAndExit x") { UseShellExecute = false });
         Assert.IsTrue(publisher.WaitForExit(30000));
         StringAssert.Contains("published 1002 (Process)", uploaded.ToString());
     }
@@ -200,10 +201,7 @@ public class PublishTests : Helpers
     [Test]
     public void WithoutFxcore2StartShowsTheDownloadLink()
     {
-        string exeDir = Path.Combine(dir, "bin");
-        Directory.CreateDirectory(exeDir);
-        foreach (string file in new string[] { "Publisher.exe", "Publisher.Tests.dll", "nunit.framework.dll", "config.properties" })
-            File.Copy(Path.Combine(binDir, file), Path.Combine(exeDir, file));
+        string exeDir = copyProgram("Publisher.exe", "Publisher.Tests.dll", "nunit.framework.dll", "config.properties");
         AppDomain domain = AppDomain.CreateDomain("without fxcore2", null, new AppDomainSetup { ApplicationBase = exeDir });
         domain.DoCallBack(startWithoutFxcore2);
         Assert.AreEqual(Definitions.message_no_order_to_go + " " + true, domain.GetData("result"));
