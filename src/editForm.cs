@@ -422,8 +422,8 @@ public class editForm : Form
    }
 
    /// <summary>
-   /// The pink colours are reset so the next opening does not treat a field as still holding an
-   /// error. Field texts stay until setNew or setEdit.
+   /// The pink colours and the password mask are reset so the next opening does not treat a field
+   /// as still holding an error, nor show the password. Field texts stay until setNew or setEdit.
    /// </summary>
    private void cancel_Click(object sender, EventArgs e)
    {
@@ -433,6 +433,7 @@ public class editForm : Form
        textBoxNewAccountObject.BackColor = Color.White;
        textBoxUserName.BackColor = Color.White;
        textBoxPassword.BackColor = Color.White;
+       textBoxPassword.PasswordChar = '*';
        fxcmUrl.BackColor = Color.White;
    }
 
@@ -454,7 +455,9 @@ public class editForm : Form
    private void form_closing(object sender, FormClosingEventArgs e)
    {
        // The close is cancelled and the form is hidden, so the same instance can be shown again.
+       // Like Cancel, it resets the validation marks.
        e.Cancel = true;
+       cancel_Click(sender, e);
        this.Hide();
        main.Enabled = true;
        main.Focus();
