@@ -75,7 +75,7 @@ class HashTableObject
             hashAccountObject = new OrderedDictionary();
         }
 
-        FileStream stream = new FileStream(System.Environment.CurrentDirectory + @"\hash.dat", FileMode.OpenOrCreate, FileAccess.Write);
+        FileStream stream = new FileStream(System.Environment.CurrentDirectory + @"\hash.dat", FileMode.Create, FileAccess.Write);
        
         try
         {
@@ -103,9 +103,16 @@ class HashTableObject
             hashAccountObject = (OrderedDictionary)bformatter.Deserialize(memStream);
             save();
         }
-        catch (Exception e)
+        catch (FileNotFoundException)
         {
             save();
+        }
+        catch (Exception e)
+        {
+            // A damaged or locked file is not written over; the accounts read before stay in use.
+            Logger.error("HashTableObject - " + e.Message);
+            if (hashAccountObject == null)
+                hashAccountObject = new OrderedDictionary();
         }
     }
 
