@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.IO;
 using System.Windows.Forms;
 using NUnit.Framework;
 
@@ -20,6 +21,15 @@ public class AccountTests : Helpers
         Assert.AreEqual(2, grid.Rows.Count);
         Assert.AreEqual(new object[] { false, "First", "demo1" }, new object[] { grid[0, 0].Value, grid[1, 0].Value, grid[2, 0].Value });
         Assert.AreEqual(new object[] { true, "Second", "dbdemo" }, new object[] { grid[0, 1].Value, grid[1, 1].Value, grid[2, 1].Value });
+    }
+
+    [Test]
+    public void StartLeavesADamagedStoreAsItIs()
+    {
+        File.WriteAllText("hash.dat", "damaged account store");
+        openMain();
+        Assert.AreEqual(0, grid.Rows.Count);
+        Assert.AreEqual("damaged account store", File.ReadAllText("hash.dat"));
     }
 
     [Test]
@@ -65,6 +75,27 @@ public class AccountTests : Helpers
         Assert.AreEqual(1, HashTableObject.getHashAccountObject().Count);
         Assert.AreEqual(1, grid.Rows.Count);
         Assert.AreSame(form, dialog());
+    }
+
+    [Test]
+    public void CancelAndCloseClearTheValidationMarks()
+    {
+        addAccount("demo1", "First", "secret1", Definitions.fxcm_URL, "1001", false);
+        openMain();
+        button(main, "buttonNewAccount").PerformClick();
+        button(dialog(), "buttonSaveProfile").PerformClick();
+        button(dialog(), "buttonCancelProfile").PerformClick();
+        raise(grid, "OnCellDoubleClick", new DataGridViewCellEventArgs(1, 0));
+        Assert.AreEqual('*', text(dialog(), "textBoxPassword").PasswordChar);
+
+        button(dialog(), "buttonCancelProfile").PerformClick();
+        button(main, "buttonNewAccount").PerformClick();
+        button(dialog(), "buttonSaveProfile").PerformClick();
+        dialog().Close();
+        raise(grid, "OnCellDoubleClick", new DataGridViewCellEventArgs(1, 0));
+        button(dialog(), "buttonSaveProfile").PerformClick();
+        Assert.IsNull(dialog());
+        Assert.AreEqual("First", ((AccountObject)HashTableObject.getObject("demo1")).getName());
     }
 
     [Test]
