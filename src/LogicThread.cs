@@ -45,10 +45,12 @@ class LogicThread
         dataGridview1 = datagridview1;
         this.mWrapper = mWrapper;
         count = 0;
-        thrd = new Thread(run);
+        // Each round ends in sleep, and the loop starts the next one; abort ends the thread.
+        thrd = new Thread(delegate () { while (true) run(); });
         this.main = main;
 
         cameFromSleep = false;
+        haveAccounts = false;
     }
 
 
@@ -84,7 +86,7 @@ class LogicThread
                     {
 
                         main.imageStatus = false;
-                        main.dataGridAccounts.Rows[i].Cells[3].Value = main.picProcessing.Image;
+                        main.Invoke(new MethodInvoker(delegate { main.dataGridAccounts.Rows[i].Cells[3].Value = main.picProcessing.Image; }));
 
                         runIndex = i;
 
@@ -297,7 +299,6 @@ class LogicThread
             Thread.Sleep(1000);
         }
         cameFromSleep = true;
-        run();
     }
 
     public static string getTime()

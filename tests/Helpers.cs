@@ -63,7 +63,6 @@ public class Helpers
         Environment.SetEnvironmentVariable("FXCORE2_ACCOUNTS", Path.Combine(dir, "accounts.txt"));
         HashTableObject.removeAll();
         Definitions.upload_url = uploadUrl;
-        LogicThread.haveAccounts = false;
         Main.active = false;
         Program.autorun = Program.runAndExit = false;
         Registry.CurrentUser.DeleteSubKeyTree(Main.settingsKey, false);
