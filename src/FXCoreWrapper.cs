@@ -71,7 +71,9 @@ public class FXCoreWrapper
         mSession.subscribeSessionStatus(listener);
         listener.login(user.Trim(), password.Trim(), url, connection.Trim());
       
-        mLoginEvent.WaitOne();
+        // A server that never answers counts as no connection, after the listener's own minute.
+        if (!mLoginEvent.WaitOne(60000))
+            return STATUS_NO_CONNECTION;
         while (!listener.Disconnected && !listener.Connected)
         {
             Thread.Sleep(50);
