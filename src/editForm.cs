@@ -454,13 +454,10 @@ public class editForm : Form
 
    private void form_closing(object sender, FormClosingEventArgs e)
    {
-       // The close is cancelled and the form is hidden, so the same instance can be shown again.
-       // Like Cancel, it resets the validation marks.
+       // The close is cancelled and, as with Cancel, the form is hidden and its validation marks
+       // reset, so the same instance can be shown again.
        e.Cancel = true;
        cancel_Click(sender, e);
-       this.Hide();
-       main.Enabled = true;
-       main.Focus();
    }
 
 
