@@ -105,7 +105,7 @@ public class FXCoreWrapper
         {
             return STATUS_LOGGED;
         }
-        return 6;
+        return STATUS_GENARAL_ERROR;
     }
 
     private void mSession_LoginFailed(object sender, LoginFailedEventArgs e)
