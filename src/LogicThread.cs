@@ -158,7 +158,7 @@ class LogicThread
                             {
 
                                 List<AccountObject> accountsReports = mWrapper.getAccounts(data.getAccountId());
-                                if (accountsReports.Capacity == 0) {
+                                if (accountsReports.Count == 0) {
                                     main.changeAccountStatus(Definitions.message_no_accounts_found, false, i);
                                 }
                                 else {
@@ -260,11 +260,11 @@ class LogicThread
         {
             if (!haveAccounts)
             {
-                abort(string.Format(Definitions.message_no_accounts));
+                abort(Definitions.message_no_accounts);
             }
             else
             {
-                abort(string.Format(Definitions.message_no_account_enable));
+                abort(Definitions.message_no_account_enable);
             }
         }
     }
@@ -279,23 +279,23 @@ class LogicThread
         while (waitingTime > 0)
         {
             long leftTime = waitingTime;
-            long minutesLeft = (long) Math.Floor((double)leftTime / MINUTE);
+            long minutesLeft = leftTime / MINUTE;
             leftTime -= minutesLeft*MINUTE;
-            long secondsLeft = (long) Math.Floor((double)leftTime / SECOND);
+            long secondsLeft = leftTime / SECOND;
 
             string secondString;
             if (secondsLeft == 0)
                 secondString = "00";
             else if (secondsLeft < 10)
-                secondString = 0+""+secondsLeft;
+                secondString = "0" + secondsLeft;
             else
-                secondString = ""+secondsLeft;
+                secondString = secondsLeft.ToString();
 
             main.setTimeLeftLabel(string.Format("{0}:{1}", minutesLeft, secondString));
 
             
             sucsess = true;
-            waitingTime -= 1000;
+            waitingTime -= SECOND;
             Thread.Sleep(1000);
         }
         cameFromSleep = true;
