@@ -26,7 +26,7 @@ class LogicThread
     private Main main;
     private DataGridView dataGridview1;
 
-    Boolean sucsess = false;
+    Boolean success = false;
 
 
 
@@ -118,7 +118,7 @@ class LogicThread
                         }
                         else if (connectionStatus == FXCoreWrapper.STATUS_NO_CONNECTION_TRY_AGAIN)
                         {
-                            if (sucsess)
+                            if (success)
                             {
                                 main.changeAccountStatus(Definitions.message_no_connection, false, i);
                             }
@@ -165,14 +165,14 @@ class LogicThread
                                     foreach (AccountObject accountReport in accountsReports)
                                     {
 
-                                        string sMethodFunction2 = string.Format("email={0}&pass={1}&reportUrl={2}&accountId={3}&accountName={4}", Main.mfbEmail.Trim(),
+                                        string query = string.Format("email={0}&pass={1}&reportUrl={2}&accountId={3}&accountName={4}", Main.mfbEmail.Trim(),
                                                 HttpUtility.UrlEncode(Main.mfbPassword.Trim()), HttpUtility.UrlEncode(accountReport.getUrl().Trim()),
                                                 accountReport.getAccountId().Trim(), HttpUtility.UrlEncode(data.getName().Trim()));
 
                                         HttpWebResponse response = null;
                                         try
                                         {
-                                            string url = Definitions.upload_url + sMethodFunction2;
+                                            string url = Definitions.upload_url + query;
                                             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
 
 
@@ -294,7 +294,7 @@ class LogicThread
             main.setTimeLeftLabel(string.Format("{0}:{1}", minutesLeft, secondString));
 
             
-            sucsess = true;
+            success = true;
             waitingTime -= SECOND;
             Thread.Sleep(1000);
         }
@@ -323,7 +323,7 @@ class LogicThread
 
        mWrapper.Logout();
        thrd.Abort();
-       sucsess = false;
+       success = false;
     }
 
     public void start()
