@@ -311,7 +311,7 @@ class LogicThread
     {
         count = 0;
         
-        main.setDataGridEnabled1(true);
+        main.setDataGridEnabled(true);
         main.setCheckBoxRunEnabled(true);
         main.setObrinoIdEnabled(true);
         main.setObrinoPassEnabled(true);
@@ -319,7 +319,7 @@ class LogicThread
         main.setButtonLoginEnabled(true);
         main.setButtonLogoutEnabled(false);
         main.setStatusLabel(text);
-        main.setTableEnalble(true);
+        main.setTableEnabled(true);
 
        mWrapper.Logout();
        thrd.Abort();

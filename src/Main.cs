@@ -191,12 +191,12 @@ public class Main : Form
         Invoke(new MethodInvoker(delegate { linkDownload.Visible = show; }));
     }
 
-    public void setDataGridEnabled1(bool enabled)
+    public void setDataGridEnabled(bool enabled)
     {
         Invoke(new MethodInvoker(delegate { columnEnable.ReadOnly = !enabled; }));
     }
 
-    public void setTableEnalble(bool enabled)
+    public void setTableEnabled(bool enabled)
     {
         Invoke(new MethodInvoker(delegate { buttonNewAccount.Enabled = enabled; }));
         editForm.setTextBoxUserNameEnabled(enabled);
@@ -320,8 +320,8 @@ public class Main : Form
         active = true;
         setButtonLoginEnabled(false);
         setButtonLogoutEnabled(true);
-        setDataGridEnabled1(false);
-        setTableEnalble(false);
+        setDataGridEnabled(false);
+        setTableEnabled(false);
         logicThread.start();
     }
 
