@@ -28,7 +28,7 @@ public class editForm : Form
     private Label label14;
     private TextBox textBoxPin;
     private Label label13;
-    private ComboBox comboBox1;
+    private ComboBox brokerCombo;
     private Label label12;
     private TextBox fxcmUrl;
     private Label label11;
@@ -47,9 +47,9 @@ public class editForm : Form
     /// </summary>
     static String key;
 
-    private Label lableNameNew;
-    private TextBox textBoxNewAccountObject;
-    private Button button1;
+    private Label labelAccountName;
+    private TextBox textBoxAccountName;
+    private Button buttonRemoveProfile;
     private Label statusLabel;
     private IContainer components = null;
 
@@ -94,16 +94,16 @@ public class editForm : Form
         keyLogin = dataGridView1.Rows[rowIndex].Cells[2].Value.ToString();
         edit = true;
         this.rowIndex = rowIndex;
-        button1.Visible = true;
+        buttonRemoveProfile.Visible = true;
 
         key = k;
 
         AccountObject accountObject = (AccountObject)HashTableObject.getObject(dataGridView1.Rows[rowIndex].Cells[2].Value.ToString());
        
-        textBoxNewAccountObject.Text = accountObject.getName();
+        textBoxAccountName.Text = accountObject.getName();
         this.Text  = (accountObject.getName() + " account");
 
-        comboBox1.Text = accountObject.getbroker();
+        brokerCombo.Text = accountObject.getbroker();
         textBoxUserName.Text = dataGridView1.Rows[rowIndex].Cells[2].Value.ToString();
         statusLabel.Text = accountObject.getMessage();
         statusLabel.ForeColor = Color.Red;
@@ -121,17 +121,17 @@ public class editForm : Form
 
    /// <summary>
    /// Setting the broker text selects its list item; when the selection changes,
-   /// comboBox1_SelectedIndexChanged fills the server address.
+   /// brokerCombo_SelectedIndexChanged fills the server address.
    /// </summary>
    public void setNew()
    {
         edit = false;
         this.Text = ("New account");
 
-        button1.Visible = false;
+        buttonRemoveProfile.Visible = false;
         textBoxUserName.Enabled = true;
-        textBoxNewAccountObject.Text = "";
-        comboBox1.Text = "FXCM";
+        textBoxAccountName.Text = "";
+        brokerCombo.Text = "FXCM";
         textBoxUserName.Text = "";
         textBoxPassword.Text = "";
         textBoxPin.Text = "";
@@ -206,8 +206,8 @@ public class editForm : Form
     /// </summary>
     public void setBrokerComboEnabled(Boolean enabled)
     {
-        comboBox1.Invoke(new MethodInvoker(delegate {
-            comboBox1.Enabled = enabled;
+        brokerCombo.Invoke(new MethodInvoker(delegate {
+            brokerCombo.Enabled = enabled;
         }));
     }
 
@@ -236,12 +236,12 @@ public class editForm : Form
         }
     }
 
-    private void textBoxNewAccountObject_GotFocus(object sender, EventArgs e)
+    private void textBoxAccountName_GotFocus(object sender, EventArgs e)
     {
-        if (textBoxNewAccountObject.BackColor == Color.Pink)
+        if (textBoxAccountName.BackColor == Color.Pink)
         {
-            textBoxNewAccountObject.BackColor = Color.White;
-            textBoxNewAccountObject.Text = "";
+            textBoxAccountName.BackColor = Color.White;
+            textBoxAccountName.Text = "";
         }
     }
 
@@ -263,11 +263,11 @@ public class editForm : Form
         bool isValid = true;
         bool accountObj = true;
 
-        if (!hasText(textBoxNewAccountObject.Text) || textBoxNewAccountObject.BackColor == Color.Pink)
+        if (!hasText(textBoxAccountName.Text) || textBoxAccountName.BackColor == Color.Pink)
         {
             isValid = false;
-            textBoxNewAccountObject.BackColor = Color.Pink;
-            textBoxNewAccountObject.Text = Definitions.message_required_field;
+            textBoxAccountName.BackColor = Color.Pink;
+            textBoxAccountName.Text = Definitions.message_required_field;
         }
 
         if (edit)
@@ -334,7 +334,7 @@ public class editForm : Form
 
    private void fxcmUrl_TextChanged(object sender, EventArgs e)
    {
-       // This handler and comboBox1_SelectedIndexChanged drive each other. The loop stops once an
+       // This handler and brokerCombo_SelectedIndexChanged drive each other. The loop stops once an
        // assignment picks the already selected item; for "Other" the address is left as typed.
        changeBrokerCombo(fxcmUrl.Text);
    }
@@ -343,17 +343,17 @@ public class editForm : Form
    {
         if(url == Definitions.fxcm_URL)
        {
-           comboBox1.Text = "FXCM";
+           brokerCombo.Text = "FXCM";
        }
        else if (url == Definitions.dbfx_URL)
-           comboBox1.Text = "dbFX";
+           brokerCombo.Text = "dbFX";
        else
-           comboBox1.Text = "Other";
+           brokerCombo.Text = "Other";
    }
 
-   private void comboBox1_SelectedIndexChanged(object sender, EventArgs e)
+   private void brokerCombo_SelectedIndexChanged(object sender, EventArgs e)
    {
-       String cmbVal = comboBox1.Text.ToLower();
+       String cmbVal = brokerCombo.Text.ToLower();
        if (cmbVal == "fxcm")
            fxcmUrl.Text = Definitions.fxcm_URL;
        else if (cmbVal == "dbfx")
@@ -383,16 +383,16 @@ public class editForm : Form
                }
 
                 // Edits keep the status message; new accounts start with an empty one.
-                HashTableObject.insert(textBoxUserName.Text, textBoxNewAccountObject.Text, comboBox1.Text, passwordEncrypt,textBoxPin.Text, fxcmUrl.Text, accountTypeCombo.Text, fxcmAccountId.Text, statusLabel.Text);
+                HashTableObject.insert(textBoxUserName.Text, textBoxAccountName.Text, brokerCombo.Text, passwordEncrypt,textBoxPin.Text, fxcmUrl.Text, accountTypeCombo.Text, fxcmAccountId.Text, statusLabel.Text);
 
-               dataGridView1.Rows[rowIndex].Cells[1].Value = textBoxNewAccountObject.Text;
+               dataGridView1.Rows[rowIndex].Cells[1].Value = textBoxAccountName.Text;
 
                dataGridView1.Rows[rowIndex].Cells[2].Value = textBoxUserName.Text;
                main.setgetIn(true);
            }
            else
            {
-               HashTableObject.insert(textBoxUserName.Text, textBoxNewAccountObject.Text, comboBox1.Text, passwordEncrypt, textBoxPin.Text, fxcmUrl.Text, accountTypeCombo.Text, fxcmAccountId.Text,"");
+               HashTableObject.insert(textBoxUserName.Text, textBoxAccountName.Text, brokerCombo.Text, passwordEncrypt, textBoxPin.Text, fxcmUrl.Text, accountTypeCombo.Text, fxcmAccountId.Text,"");
 
                 dataGridView1.Rows.Add();
                 int c;
@@ -407,7 +407,7 @@ public class editForm : Form
                    c = 0;
                }
 
-               dataGridView1.Rows[c].Cells[1].Value = textBoxNewAccountObject.Text;
+               dataGridView1.Rows[c].Cells[1].Value = textBoxAccountName.Text;
                dataGridView1.Rows[c].Cells[2].Value = textBoxUserName.Text;
                // With a null NullValue, an empty cell shows blank instead of the column's default
                // null display.
@@ -430,7 +430,7 @@ public class editForm : Form
        Hide();
        main.Enabled = true;
        main.Focus();
-       textBoxNewAccountObject.BackColor = Color.White;
+       textBoxAccountName.BackColor = Color.White;
        textBoxUserName.BackColor = Color.White;
        textBoxPassword.BackColor = Color.White;
        textBoxPassword.PasswordChar = '*';
@@ -471,11 +471,11 @@ public class editForm : Form
 
     }
 
-    private void lableNameNew_Click(object sender, EventArgs e)
+    private void labelAccountName_Click(object sender, EventArgs e)
     {
 
     }
-    private void label3_Click(object sender, EventArgs e)
+    private void statusLabel_Click(object sender, EventArgs e)
     {
 
     }
@@ -524,15 +524,15 @@ public class editForm : Form
     {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(editForm));
             this.groupBox2 = new System.Windows.Forms.GroupBox();
-            this.button1 = new System.Windows.Forms.Button();
-            this.lableNameNew = new System.Windows.Forms.Label();
-            this.textBoxNewAccountObject = new System.Windows.Forms.TextBox();
+            this.buttonRemoveProfile = new System.Windows.Forms.Button();
+            this.labelAccountName = new System.Windows.Forms.Label();
+            this.textBoxAccountName = new System.Windows.Forms.TextBox();
             this.buttonCancelProfile = new System.Windows.Forms.Button();
             this.buttonSaveProfile = new System.Windows.Forms.Button();
             this.label14 = new System.Windows.Forms.Label();
             this.textBoxPin = new System.Windows.Forms.TextBox();
             this.label13 = new System.Windows.Forms.Label();
-            this.comboBox1 = new System.Windows.Forms.ComboBox();
+            this.brokerCombo = new System.Windows.Forms.ComboBox();
             this.label12 = new System.Windows.Forms.Label();
             this.fxcmUrl = new System.Windows.Forms.TextBox();
             this.label11 = new System.Windows.Forms.Label();
@@ -551,15 +551,15 @@ public class editForm : Form
             // 
             // groupBox2
             // 
-            this.groupBox2.Controls.Add(this.button1);
-            this.groupBox2.Controls.Add(this.lableNameNew);
-            this.groupBox2.Controls.Add(this.textBoxNewAccountObject);
+            this.groupBox2.Controls.Add(this.buttonRemoveProfile);
+            this.groupBox2.Controls.Add(this.labelAccountName);
+            this.groupBox2.Controls.Add(this.textBoxAccountName);
             this.groupBox2.Controls.Add(this.buttonCancelProfile);
             this.groupBox2.Controls.Add(this.buttonSaveProfile);
             this.groupBox2.Controls.Add(this.label14);
             this.groupBox2.Controls.Add(this.textBoxPin);
             this.groupBox2.Controls.Add(this.label13);
-            this.groupBox2.Controls.Add(this.comboBox1);
+            this.groupBox2.Controls.Add(this.brokerCombo);
             this.groupBox2.Controls.Add(this.label12);
             this.groupBox2.Controls.Add(this.fxcmUrl);
             this.groupBox2.Controls.Add(this.label11);
@@ -577,24 +577,24 @@ public class editForm : Form
             this.groupBox2.TabStop = false;
             this.groupBox2.Enter += new System.EventHandler(this.groupBox2_Enter);
             // 
-            // button1
+            // buttonRemoveProfile
             // 
-            resources.ApplyResources(this.button1, "button1");
-            this.button1.Name = "button1";
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.remove_Click);
+            resources.ApplyResources(this.buttonRemoveProfile, "buttonRemoveProfile");
+            this.buttonRemoveProfile.Name = "buttonRemoveProfile";
+            this.buttonRemoveProfile.UseVisualStyleBackColor = true;
+            this.buttonRemoveProfile.Click += new System.EventHandler(this.remove_Click);
             // 
-            // lableNameNew
+            // labelAccountName
             // 
-            resources.ApplyResources(this.lableNameNew, "lableNameNew");
-            this.lableNameNew.Name = "lableNameNew";
-            this.lableNameNew.Click += new System.EventHandler(this.lableNameNew_Click);
+            resources.ApplyResources(this.labelAccountName, "labelAccountName");
+            this.labelAccountName.Name = "labelAccountName";
+            this.labelAccountName.Click += new System.EventHandler(this.labelAccountName_Click);
             // 
-            // textBoxNewAccountObject
+            // textBoxAccountName
             // 
-            resources.ApplyResources(this.textBoxNewAccountObject, "textBoxNewAccountObject");
-            this.textBoxNewAccountObject.Name = "textBoxNewAccountObject";
-            this.textBoxNewAccountObject.Click += new System.EventHandler(this.textBoxNewAccountObject_GotFocus);
+            resources.ApplyResources(this.textBoxAccountName, "textBoxAccountName");
+            this.textBoxAccountName.Name = "textBoxAccountName";
+            this.textBoxAccountName.Click += new System.EventHandler(this.textBoxAccountName_GotFocus);
             // 
             // buttonCancelProfile
             // 
@@ -625,19 +625,19 @@ public class editForm : Form
             resources.ApplyResources(this.label13, "label13");
             this.label13.Name = "label13";
             // 
-            // comboBox1
+            // brokerCombo
             // 
-            this.comboBox1.DisplayMember = "5";
-            this.comboBox1.DropDownStyle = ComboBoxStyle.DropDownList;
-            this.comboBox1.FormattingEnabled = true;
-            this.comboBox1.Items.AddRange(new object[] {
-            resources.GetString("comboBox1.Items"),
-            resources.GetString("comboBox1.Items1"),
-            resources.GetString("comboBox1.Items2")});
-            resources.ApplyResources(this.comboBox1, "comboBox1");
-            this.comboBox1.Name = "comboBox1";
-            this.comboBox1.ValueMember = "Demo";
-            this.comboBox1.SelectedIndexChanged += new System.EventHandler(this.comboBox1_SelectedIndexChanged);
+            this.brokerCombo.DisplayMember = "5";
+            this.brokerCombo.DropDownStyle = ComboBoxStyle.DropDownList;
+            this.brokerCombo.FormattingEnabled = true;
+            this.brokerCombo.Items.AddRange(new object[] {
+            resources.GetString("brokerCombo.Items"),
+            resources.GetString("brokerCombo.Items1"),
+            resources.GetString("brokerCombo.Items2")});
+            resources.ApplyResources(this.brokerCombo, "brokerCombo");
+            this.brokerCombo.Name = "brokerCombo";
+            this.brokerCombo.ValueMember = "Demo";
+            this.brokerCombo.SelectedIndexChanged += new System.EventHandler(this.brokerCombo_SelectedIndexChanged);
             // 
             // label12
             // 
@@ -716,7 +716,7 @@ public class editForm : Form
             // 
             resources.ApplyResources(this.statusLabel, "statusLabel");
             this.statusLabel.Name = "statusLabel";
-            this.statusLabel.Click += new System.EventHandler(this.label3_Click);
+            this.statusLabel.Click += new System.EventHandler(this.statusLabel_Click);
             // 
             // editForm
             // 

@@ -39,7 +39,7 @@ public class AccountTests : Helpers
         button(main, "buttonNewAccount").PerformClick();
         editForm form = dialog();
         Assert.IsFalse(main.Enabled);
-        text(form, "textBoxNewAccountObject").Text = "Mine";
+        text(form, "textBoxAccountName").Text = "Mine";
         text(form, "textBoxUserName").Text = "demo1";
         text(form, "textBoxPassword").Text = "secret1";
         text(form, "fxcmAccountId").Text = "1001";
@@ -62,7 +62,7 @@ public class AccountTests : Helpers
         button(main, "buttonNewAccount").PerformClick();
         editForm form = dialog();
         button(form, "buttonSaveProfile").PerformClick();
-        foreach (string name in new string[] { "textBoxNewAccountObject", "textBoxUserName", "textBoxPassword" })
+        foreach (string name in new string[] { "textBoxAccountName", "textBoxUserName", "textBoxPassword" })
         {
             Assert.AreEqual(Color.Pink, text(form, name).BackColor, name);
             Assert.AreEqual(Definitions.message_required_field, text(form, name).Text, name);
@@ -103,7 +103,7 @@ public class AccountTests : Helpers
     {
         openMain();
         button(main, "buttonNewAccount").PerformClick();
-        ComboBox broker = find<ComboBox>(dialog(), "comboBox1");
+        ComboBox broker = find<ComboBox>(dialog(), "brokerCombo");
         TextBox url = text(dialog(), "fxcmUrl");
         Assert.AreEqual(Definitions.fxcm_URL, url.Text);
         broker.SelectedItem = "dbFX";
@@ -123,14 +123,14 @@ public class AccountTests : Helpers
         openMain();
         raise(grid, "OnCellDoubleClick", new DataGridViewCellEventArgs(1, 0));
         editForm form = dialog();
-        Assert.AreEqual("First", text(form, "textBoxNewAccountObject").Text);
+        Assert.AreEqual("First", text(form, "textBoxAccountName").Text);
         Assert.AreEqual("demo1", text(form, "textBoxUserName").Text);
         Assert.AreEqual("secret1", text(form, "textBoxPassword").Text);
         Assert.AreEqual("DEMO", find<ComboBox>(form, "accountTypeCombo").Text);
         Assert.AreEqual("Wrong URL.", find<Label>(form, "statusLabel").Text);
 
         text(form, "textBoxUserName").Text = "demo2";
-        text(form, "textBoxNewAccountObject").Text = "Renamed";
+        text(form, "textBoxAccountName").Text = "Renamed";
         button(form, "buttonSaveProfile").PerformClick();
         Assert.IsNull(HashTableObject.getObject("demo1"));
         Assert.AreEqual("Renamed", ((AccountObject)HashTableObject.getObject("demo2")).getName());
@@ -146,12 +146,12 @@ public class AccountTests : Helpers
         openMain();
         raise(grid, "OnCellDoubleClick", new DataGridViewCellEventArgs(1, 0));
         answer("No");
-        button(dialog(), "button1").PerformClick();
+        button(dialog(), "buttonRemoveProfile").PerformClick();
         Assert.IsNotNull(HashTableObject.getObject("demo1"));
         Assert.AreEqual(1, grid.Rows.Count);
 
         answer("Yes");
-        button(dialog(), "button1").PerformClick();
+        button(dialog(), "buttonRemoveProfile").PerformClick();
         Assert.IsNull(HashTableObject.getObject("demo1"));
         Assert.AreEqual(0, grid.Rows.Count);
         Assert.IsTrue(main.Enabled);
