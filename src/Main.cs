@@ -201,7 +201,7 @@ public class Main : Form
         Invoke(new MethodInvoker(delegate { buttonNewAccount.Enabled = enabled; }));
         editForm.setTextBoxUserNameEnabled(enabled);
         editForm.setTextBoxPasswordEnabled(enabled);
-        editForm.setTextBoxConnectionEnabled(enabled);
+        editForm.setAccountTypeComboEnabled(enabled);
         editForm.setTextBoxPinEnabled(enabled);
         editForm.setFxcmAccountIdEnabled(enabled);
         editForm.setFxcmUrlEnabled(enabled);

@@ -101,7 +101,7 @@ public class editForm : Form
         AccountObject accountObject = (AccountObject)HashTableObject.getObject(dataGridView1.Rows[rowIndex].Cells[2].Value.ToString());
        
         textBoxAccountName.Text = accountObject.getName();
-        this.Text  = (accountObject.getName() + " account");
+        this.Text  = accountObject.getName() + " account";
 
         brokerCombo.Text = accountObject.getbroker();
         textBoxUserName.Text = dataGridView1.Rows[rowIndex].Cells[2].Value.ToString();
@@ -110,8 +110,7 @@ public class editForm : Form
 
         // The password is held as encrypted bytes, and Decryption takes Base64 text, so the bytes
         // are converted first.
-        string out2 = tripple.Decryption(System.Convert.ToBase64String(accountObject.getPassword()),Definitions.protectedKey);
-        textBoxPassword.Text = out2;
+        textBoxPassword.Text = tripple.Decryption(System.Convert.ToBase64String(accountObject.getPassword()),Definitions.protectedKey);
 
         textBoxPin.Text = accountObject.getPin();
         fxcmUrl.Text = accountObject.getUrl();
@@ -126,7 +125,7 @@ public class editForm : Form
    public void setNew()
    {
         edit = false;
-        this.Text = ("New account");
+        this.Text = "New account";
 
         buttonRemoveProfile.Visible = false;
         textBoxUserName.Enabled = true;
@@ -162,10 +161,7 @@ public class editForm : Form
         }));
     }
      
-    /// <summary>
-    /// Despite the name, this toggles the account type combo.
-    /// </summary>
-    public void setTextBoxConnectionEnabled(Boolean enabled)
+    public void setAccountTypeComboEnabled(Boolean enabled)
     {
         accountTypeCombo.Invoke(new MethodInvoker(delegate {
             accountTypeCombo.Enabled = enabled;
@@ -212,10 +208,10 @@ public class editForm : Form
     }
 
     /// <summary>
-    /// Pink marks a field whose text is a validation message, not user input. These handlers are
-    /// wired to Click and wipe that message. Any other colour leaves the text alone.
+    /// Pink marks a field whose text is a validation message, not user input. A click wipes that
+    /// message. Any other colour leaves the text alone.
     /// </summary>
-    private void textBoxUserName_GotFocus(object sender, EventArgs e)
+    private void textBoxUserName_Click(object sender, EventArgs e)
     {
         if (textBoxUserName.BackColor == Color.Pink)
         {
@@ -224,7 +220,7 @@ public class editForm : Form
         }
     }
 
-    private void textBoxPassword_GotFocus(object sender, EventArgs e)
+    private void textBoxPassword_Click(object sender, EventArgs e)
     {
         if (textBoxPassword.BackColor == Color.Pink)
         {
@@ -236,7 +232,7 @@ public class editForm : Form
         }
     }
 
-    private void textBoxAccountName_GotFocus(object sender, EventArgs e)
+    private void textBoxAccountName_Click(object sender, EventArgs e)
     {
         if (textBoxAccountName.BackColor == Color.Pink)
         {
@@ -245,7 +241,7 @@ public class editForm : Form
         }
     }
 
-    private void fxcmUrl_GotFocus(object sender, EventArgs e)
+    private void fxcmUrl_Click(object sender, EventArgs e)
     {
         if (fxcmUrl.BackColor == Color.Pink)
         {
@@ -261,7 +257,7 @@ public class editForm : Form
     private bool userDataValid()
     {
         bool isValid = true;
-        bool accountObj = true;
+        bool loginFree = true;
 
         if (!hasText(textBoxAccountName.Text) || textBoxAccountName.BackColor == Color.Pink)
         {
@@ -278,7 +274,7 @@ public class editForm : Form
                 // keyLogin comparison keeps that from counting as a duplicate.
                 if (HashTableObject.getObject(textBoxUserName.Text) != null && keyLogin != textBoxUserName.Text)
                 {
-                    accountObj = false;
+                    loginFree = false;
                     isValid = false;
                     textBoxUserName.BackColor = Color.Pink;
                     textBoxUserName.Text = Definitions.message_account_exist;
@@ -289,16 +285,16 @@ public class editForm : Form
         {
             if (HashTableObject.getObject(textBoxUserName.Text) != null)
             {
-                accountObj = false;
+                loginFree = false;
                 isValid = false;
                 textBoxUserName.BackColor = Color.Pink;
                 textBoxUserName.Text = Definitions.message_account_exist;
             }
         }
 
-        // accountObj stops the required-field message from overwriting the "account exists"
+        // loginFree stops the required-field message from overwriting the "account exists"
         // message just set.
-        if ((!hasText(textBoxUserName.Text) || textBoxUserName.BackColor == Color.Pink) && accountObj == true)
+        if ((!hasText(textBoxUserName.Text) || textBoxUserName.BackColor == Color.Pink) && loginFree == true)
         {
             isValid = false;
             textBoxUserName.BackColor = Color.Pink;
@@ -594,7 +590,7 @@ public class editForm : Form
             // 
             resources.ApplyResources(this.textBoxAccountName, "textBoxAccountName");
             this.textBoxAccountName.Name = "textBoxAccountName";
-            this.textBoxAccountName.Click += new System.EventHandler(this.textBoxAccountName_GotFocus);
+            this.textBoxAccountName.Click += new System.EventHandler(this.textBoxAccountName_Click);
             // 
             // buttonCancelProfile
             // 
@@ -649,7 +645,7 @@ public class editForm : Form
             // 
             resources.ApplyResources(this.fxcmUrl, "fxcmUrl");
             this.fxcmUrl.Name = "fxcmUrl";
-            this.fxcmUrl.Click += new System.EventHandler(this.fxcmUrl_GotFocus);
+            this.fxcmUrl.Click += new System.EventHandler(this.fxcmUrl_Click);
             this.fxcmUrl.TextChanged += new System.EventHandler(this.fxcmUrl_TextChanged);
             // 
             // label11
@@ -688,14 +684,14 @@ public class editForm : Form
             // 
             resources.ApplyResources(this.textBoxUserName, "textBoxUserName");
             this.textBoxUserName.Name = "textBoxUserName";
-            this.textBoxUserName.Click += new System.EventHandler(this.textBoxUserName_GotFocus);
+            this.textBoxUserName.Click += new System.EventHandler(this.textBoxUserName_Click);
             this.textBoxUserName.TextChanged += new System.EventHandler(this.textBoxUserName_TextChanged);
             // 
             // textBoxPassword
             // 
             resources.ApplyResources(this.textBoxPassword, "textBoxPassword");
             this.textBoxPassword.Name = "textBoxPassword";
-            this.textBoxPassword.Click += new System.EventHandler(this.textBoxPassword_GotFocus);
+            this.textBoxPassword.Click += new System.EventHandler(this.textBoxPassword_Click);
             // 
             // label1
             // 
